@@ -45,3 +45,32 @@ public enum SceneState
         Null,
         Mainmenu
 }
+
+/// <summary>
+/// Loads scenes by build index; CreateInstance keeps one instance.
+/// </summary>
+public class ScenesManagers
+{
+    private static ScenesManagers instance;
+
+    public static ScenesManagers CreateInstance()
+    {
+        if (instance == null)
+        {
+            instance = new ScenesManagers();
+        }
+        return instance;
+    }
+
+    public void LoadScene(int index, bool isAsync)
+    {
+        if (isAsync)
+        {
+            SceneManager.LoadSceneAsync(index);
+        }
+        else
+        {
+            SceneManager.LoadScene(index);
+        }
+    }
+}
