@@ -184,7 +184,7 @@ public static class Player
             {
                 s.tupian[i] = new GameObject("Photo" + i);
                 s.tupian[i].AddComponent<Image>();
-                s.tupian[i].transform.position = new Vector3((float)Math.Sin(i * 0.7) * 6, i % 3 - 1, (float)Math.Cos(i * 0.7) * 6);
+                s.tupian[i].transform.position = new Vector3((float)Math.Sin(i * Math.PI / 18) * 6, i % 3 - 1, (float)Math.Cos(i * Math.PI / 18) * 6);
             }
         });
         Add<YearGallery>(new GameObject("YearGallery"), g =>
