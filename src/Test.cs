@@ -42,10 +42,14 @@ public class Test : MonoBehaviour
         PictureAtlas = new Texture2D[200];
         PictureHuancun = new Texture2D[200];
 		Shahe = Directory.GetFiles(Application.persistentDataPath);
+		// Both lists by name, so the cache's files come in the photos' order that the PlayerPrefs
+		// keys follow.
+		System.Array.Sort(Shahe, System.StringComparer.Ordinal);
 		DirectoryInfo direction = Directory.GetParent(Application.persistentDataPath);
 		// Goes four folders above persistentDataPath to find DCIM/Camera.
 		PicturesPath = direction.Parent.Parent.Parent.FullName + "/DCIM/Camera";
 		dirs = Directory.GetFiles(PicturesPath, "*.jpg");
+		System.Array.Sort(dirs, System.StringComparer.Ordinal);
 		// Reuses the cache when it holds as many files as there are photos, or more than 200.
 		// Otherwise it rebuilds, capped at 200 to fit the arrays. For example, 300 photos and 10
 		// cached files gives FirstLoad(200).
