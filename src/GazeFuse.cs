@@ -29,7 +29,7 @@ public class GazeFuse : MonoBehaviour
 
         // ifin is static and shared by every GazeFuse; the instance updated last decides it. 0.9
         // counts as a completed gaze.
-        if (image.fillAmount >= 0.9)
+        if (image.fillAmount >= 0.9f)
         {
             ifin = true;
         }
