@@ -124,6 +124,7 @@ public class suiji : MonoBehaviour
             if (b.a<=0f&&isHide)
             {
                 isHide = false;
+                timea = 0;
                 currentnum += 9;
                 // After four sets of nine, tweens are paused and every image is reset to its saved
                 // position.
