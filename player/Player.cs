@@ -193,7 +193,7 @@ public static class Player
             for (int p = 0; p < 4; p++)
             {
                 g.UIs[p] = new GameObject("Page" + p);
-                for (int s = 0; s < 4; s++) Child(g.UIs[p], "Slot" + s + "/" + (s < 2 ? "h" : "s")).AddComponent<Image>();
+                for (int s = 0; s < 4; s++) Child(g.UIs[p], "Slot" + s + "/" + (s < 2 ? "h" : "s")).AddComponent<Image>().color = new Color(1, 1, 1, 0);
                 g.UIs[p].SetActive(false);
             }
         }).quitBtn.SetActive(false);
