@@ -22,7 +22,7 @@ namespace UnityEngine
         public static readonly Dictionary<int, Action> SceneBuilders = new Dictionary<int, Action>();
         public static readonly List<GameObject> Roots = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         internal static int pendingScene = -1;
         public static int frame;
         public static double time { get { return frame * (double)FrameSeconds; } }
@@ -103,7 +103,7 @@ namespace UnityEngine
         /// <summary>Calls the method, private ones too, if the target has it; false if not.</summary>
         internal static bool Call(object target, string method, params object[] args)
         {
-            string key = target.GetType().FullName + "." + method + "/" + args.Length;
+            (Type, string, int) key = (target.GetType(), method, args.Length);
             MethodInfo m;
             if (!methods.TryGetValue(key, out m))
             {
