@@ -270,11 +270,11 @@ public class StartMenu : MonoBehaviour
 
     public void CloseUI()
     {
-        // tween stays null until the about page is first opened. Pausing halts the scroll;
+        // tween stays null until the about page is first opened. Killing ends the scroll;
         // AboutAnimation makes a new tween each time.
         if (tween != null)
         {
-            tween.Pause();
+            tween.Kill();
         }
         UI1.SetActive(false);
         UI2.SetActive(false);

@@ -41,7 +41,7 @@ public class Test : MonoBehaviour
         instance = this;
         PictureAtlas = new Texture2D[200];
         PictureHuancun = new Texture2D[200];
-		Shahe = Directory.GetFiles(Application.persistentDataPath);
+		Shahe = Directory.GetFiles(Application.persistentDataPath, "*.png");
 		// Both lists by name, so the cache's files come in the photos' order that the PlayerPrefs
 		// keys follow.
 		System.Array.Sort(Shahe, System.StringComparer.Ordinal);
@@ -50,13 +50,13 @@ public class Test : MonoBehaviour
 		PicturesPath = direction.Parent.Parent.Parent.FullName + "/DCIM/Camera";
 		dirs = Directory.GetFiles(PicturesPath, "*.jpg");
 		System.Array.Sort(dirs, System.StringComparer.Ordinal);
-		// Reuses the cache when it holds as many files as there are photos, or more than 200.
-		// Otherwise it rebuilds, capped at 200 to fit the arrays. For example, 300 photos and 10
-		// cached files gives FirstLoad(200).
+		// Reuses the cache when it holds as many .png files as there are photos, or more than 200,
+		// reading at most 200 to fit the arrays. Otherwise it rebuilds, capped at 200 too. For
+		// example, 300 photos and 10 cached files gives FirstLoad(200).
 		if (Shahe.Length > 200 || Shahe.Length == dirs.Length)
 		{
-			CurrentIndex = Shahe.Length;
-			StartCoroutine(LastLoad(Shahe.Length));
+			CurrentIndex = System.Math.Min(Shahe.Length, 200);
+			StartCoroutine(LastLoad(CurrentIndex));
 		}
 		else  if (dirs.Length<200)
 		{
@@ -73,7 +73,7 @@ public class Test : MonoBehaviour
 	IEnumerator FirstLoad(int length)
     {
 		
-		// Every file in persistentDataPath is deleted before rebuilding.
+		// Every cached .png in persistentDataPath is deleted before rebuilding.
 		for (int k = 0; k < Shahe.Length; k++)
         {
             File.Delete(Shahe[k]);
@@ -85,9 +85,9 @@ public class Test : MonoBehaviour
 			{
 				FileStream files = new FileStream(dirs[i], FileMode.Open, FileAccess.Read);
 				FileInfo file = new FileInfo(dirs[i]);
-				// The year is the third '/'-separated field of the date in the current culture's
-				// format. For example, "3/14/2016 10:00:00" gives "2016".
-				string[] time = file.LastWriteTime.ToString().Split(' ');
+				// The year is the third '/'-separated field of the date in the invariant culture's
+				// format, whatever the phone's culture. For example, "03/14/2016 10:00:00" gives "2016".
+				string[] time = file.LastWriteTime.ToString(System.Globalization.CultureInfo.InvariantCulture).Split(' ');
 				string[] year = time[0].Split('/');
 
 

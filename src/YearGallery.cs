@@ -188,6 +188,8 @@ public class YearGallery : MonoBehaviour
 	{
 		
 		currectGo.transform.position = new Vector3(4.35f, 0f, 0.1f);
+		// No loaded sprites leaves the page's images as they are.
+		if (temList.Count == 0) return;
 		for (int i = 0; i < currectGo.transform.GetChildCount(); i++)
 		{
 			

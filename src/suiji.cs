@@ -46,8 +46,9 @@ public class suiji : MonoBehaviour
             // Each image faces the focus object, and every image starts fully transparent.
             tupian[i].transform.LookAt(a.transform);
             tupian[i].GetComponent<Image>().color = b;
-            // Expects Test.instance.tupian2 to hold at least as many sprites as tupian.
-            tupian[i].GetComponent<Image>().sprite = Test.instance.tupian2[i];
+            // Images past the loaded sprites get none, so a phone with fewer photos still sets up
+            // and saves every image.
+            tupian[i].GetComponent<Image>().sprite = i < Test.instance.tupian2.Count ? Test.instance.tupian2[i] : null;
         }
     }
 
@@ -126,14 +127,14 @@ public class suiji : MonoBehaviour
                 isHide = false;
                 timea = 0;
                 currentnum += 9;
-                // After four sets of nine, tweens are paused and every image is reset to its saved
+                // After four sets of nine, tweens are killed and every image is reset to its saved
                 // position.
                 if (currentnum>=36)
                 {
                     currentnum = 0;
                     for (int i = 0; i < tupian.Length; i++)
                     {
-                        tupian[i].transform.DOPause();
+                        tupian[i].transform.DOKill();
                         tupian[i].transform.LookAt(a.transform);
                         tupian[i].GetComponent<Image>().color = b;
                         tupian[i].transform.position = new Vector3(PlayerPrefs.GetFloat(i + "x"), PlayerPrefs.GetFloat(i + "y"), PlayerPrefs.GetFloat(i + "z"));

@@ -1,5 +1,5 @@
 // Stand-in for DOTween (DG.Tweening): tweens of positions and image alpha that advance each frame
-// from a kept object, ease, pause, call OnComplete at the end, and die with their target.
+// from a kept object, ease, pause, call OnComplete at the end, and die with their target or when killed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,12 +17,17 @@ namespace DG.Tweening
     public class Tween
     {
         internal Component target;
-        internal bool paused;
+        internal bool paused, killed;
 
         public Tween Pause()
         {
             paused = true;
             return this;
+        }
+
+        public void Kill()
+        {
+            killed = true;
         }
     }
 
@@ -59,7 +64,7 @@ namespace DG.Tweening
         /// <summary>False once the tween is over.</summary>
         internal bool Advance(float seconds)
         {
-            if (target.gameObject.destroyed) return false;
+            if (killed || target.gameObject.destroyed) return false;
             if (paused) return true;
             if (!begun)
             {
@@ -95,6 +100,14 @@ namespace DG.Tweening
         {
             List<Tweener> found = tweens.Where(t => t.target == target).ToList();
             found.ForEach(t => t.Pause());
+            return found.Count;
+        }
+
+        internal static int Kill(Component target)
+        {
+            List<Tweener> found = tweens.Where(t => t.target == target).ToList();
+            found.ForEach(t => t.Kill());
+            tweens.RemoveAll(t => t.killed);
             return found.Count;
         }
 
@@ -149,6 +162,12 @@ namespace DG.Tweening
         public static int DOPause(this Component target)
         {
             return TweenRunner.Pause(target);
+        }
+
+        /// <summary>Kills the target's tweens and returns how many.</summary>
+        public static int DOKill(this Component target)
+        {
+            return TweenRunner.Kill(target);
         }
     }
 }

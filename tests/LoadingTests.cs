@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -16,6 +17,10 @@ public class LoadingTests
     public void PhotosLoadSplitByShapeAndComeFromTheCacheNextTime()
     {
         string storage = Phone.Storage(4, i => i < 2, i => 2015 + i);
+        // A phone whose culture writes dates year first, with dashes.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
         Phone.Begin(storage, 0);
         Assert.False(Phone.Find("ui1").activeSelf);
         Engine.Run(1);
@@ -37,6 +42,26 @@ public class LoadingTests
         Assert.Equal(4, Test.instance.tupian2.Count);
         Assert.Contains("IMG_0.jpg@2015", Test.instance.tupian2.Select(s => s.name));
         Assert.Equal(new[] { "2015", "2016" }, Years(Test.instance.H));
+        Assert.True(Phone.Find("ui1").activeSelf);
+        CultureInfo.CurrentCulture = culture;
+
+        // A lost cache file and a file that is none: the cache is made again, the other file stays.
+        string data = Application.persistentDataPath;
+        File.Delete(data + "/IMG_3.jpg@2018.png");
+        File.WriteAllText(data + "/0.log", "");
+        Phone.Begin(storage, 0);
+        Engine.Run(1);
+        Assert.Equal(new[] { "0@", "1@", "2@", "3@" }, Test.instance.tupian2.Select(s => s.name.Substring(0, 2)));
+        Assert.Equal(new[] { "2017", "2018" }, Years(Test.instance.W));
+        Assert.True(File.Exists(data + "/0.log"));
+
+        // More than 200 cached files: the first 200 are read.
+        string full = Phone.Storage(0, i => true, i => 2016);
+        Directory.CreateDirectory(full + "/Android/data/com.games.media/files");
+        for (int i = 0; i < 201; i++) File.Copy(data + "/IMG_0.jpg@2015.png", full + "/Android/data/com.games.media/files/IMG_" + i + ".jpg@2015.png");
+        Phone.Begin(full, 0);
+        Engine.Run(13);
+        Assert.Equal(200, Test.instance.tupian2.Count);
         Assert.True(Phone.Find("ui1").activeSelf);
     }
 

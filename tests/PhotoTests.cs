@@ -1,3 +1,4 @@
+using DG.Tweening;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -40,6 +41,16 @@ public class PhotoTests
         Assert.True(Alpha(9) > 0);
         Engine.Run(31);
         Assert.Equal(start.z, Phone.Find("Photo0").transform.position.z, 3);
+        // The last set's moves end when the images go back.
+        Assert.Equal(0, Phone.Find("Photo27").transform.DOPause());
+
+        // Ten photos for 36 images: the images without one go back too.
+        Phone.Begin(Phone.Storage(10, i => true, i => 2016), 0);
+        Engine.Run(1);
+        Phone.Load(3);
+        start = Phone.Find("Photo20").transform.position;
+        Engine.Run(44);
+        Assert.Equal(start.z, Phone.Find("Photo20").transform.position.z, 3);
     }
 
     [Fact]
@@ -68,6 +79,16 @@ public class PhotoTests
         Engine.Run(1);
         Assert.True(Phone.Find("Gallery1").activeSelf && Phone.Find("btnList").activeSelf);
         Assert.True(suiji.instacnes.isOpen);
+
+        // All photos on a phone that has none: empty pages cycle, and Quite still ends them.
+        Phone.Begin(Phone.Storage(0, i => true, i => 2016), 0);
+        Engine.Run(1);
+        Phone.Load(3);
+        Phone.Find("YearGallery").SendMessage("jAll");
+        Engine.Run(2);
+        Phone.Find("YearGallery").SendMessage("Quite");
+        Engine.Run(5.5f);
+        Assert.True(Phone.Find("Gallery1").activeSelf && Phone.Find("btnList").activeSelf);
     }
 
     [Fact]
