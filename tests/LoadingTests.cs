@@ -24,6 +24,7 @@ public class LoadingTests
         Phone.Begin(storage, 0);
         Assert.False(Phone.Find("ui1").activeSelf);
         Engine.Run(1);
+        CultureInfo.CurrentCulture = culture;
         Assert.Equal(new[] { "0@", "1@", "2@", "3@" }, Test.instance.tupian2.Select(s => s.name.Substring(0, 2)));
         Assert.Equal(new[] { "2015", "2016" }, Years(Test.instance.H));
         Assert.Equal(new[] { "2017", "2018" }, Years(Test.instance.W));
@@ -43,7 +44,6 @@ public class LoadingTests
         Assert.Contains("IMG_0.jpg@2015", Test.instance.tupian2.Select(s => s.name));
         Assert.Equal(new[] { "2015", "2016" }, Years(Test.instance.H));
         Assert.True(Phone.Find("ui1").activeSelf);
-        CultureInfo.CurrentCulture = culture;
 
         // A lost cache file and a file that is none: the cache is made again, the other file stays.
         string data = Application.persistentDataPath;
@@ -57,8 +57,8 @@ public class LoadingTests
 
         // More than 200 cached files: the first 200 are read.
         string full = Phone.Storage(0, i => true, i => 2016);
-        Directory.CreateDirectory(full + "/Android/data/com.games.media/files");
-        for (int i = 0; i < 201; i++) File.Copy(data + "/IMG_0.jpg@2015.png", full + "/Android/data/com.games.media/files/IMG_" + i + ".jpg@2015.png");
+        Player.Setup(full);
+        for (int i = 0; i < 201; i++) File.Copy(data + "/IMG_0.jpg@2015.png", Application.persistentDataPath + "/IMG_" + i + ".jpg@2015.png");
         Phone.Begin(full, 0);
         Engine.Run(13);
         Assert.Equal(200, Test.instance.tupian2.Count);
