@@ -86,7 +86,7 @@ public class YearGallery : MonoBehaviour
 	}
     public void PlayTween()
 	{
-		suiji.instacnes.isOpen = false;
+		suiji.instance.isOpen = false;
 		// Wraps at 4, so only UIs[0] to UIs[3] are ever shown. The first call shows UIs[1].
 		i++;
 		if (i >=4)
@@ -280,7 +280,7 @@ public class YearGallery : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1f);
 		Gallery1.SetActive(true);
-		suiji.instacnes.isOpen = true;
+		suiji.instance.isOpen = true;
 		btnList.SetActive(true);
 	}
 }

@@ -20,7 +20,7 @@ public class suiji : MonoBehaviour
     public float timea;
     public bool isHide;
     public float zong;
-    public static suiji instacnes;
+    public static suiji instance;
     public GameObject show1;
     public GameObject show2;
     public GameObject show3;
@@ -28,7 +28,7 @@ public class suiji : MonoBehaviour
     public bool isOpen;
     void Awake()
     {
-        instacnes = this;
+        instance = this;
     }
     // Start is called before the first frame update
     void Start()

@@ -78,7 +78,7 @@ public class PhotoTests
         Assert.False(Phone.Find("Gallery1").activeSelf);
         Engine.Run(1);
         Assert.True(Phone.Find("Gallery1").activeSelf && Phone.Find("btnList").activeSelf);
-        Assert.True(suiji.instacnes.isOpen);
+        Assert.True(suiji.instance.isOpen);
 
         // All photos on a phone that has none: empty pages cycle, and Quite still ends them.
         Phone.Begin(Phone.Storage(0, i => true, i => 2016), 0);
