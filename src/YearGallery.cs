@@ -34,10 +34,10 @@ public class YearGallery : MonoBehaviour
 	public GameObject quitBtn;
 	public GameObject Gallery1;
 
-	int i = 0,k=0,j=0;
+	int pageIndex = 0,hIndex=0,sIndex=0;
 
 	bool isAll;
-	int l = 0;
+	int allIndex = 0;
     private void Start()
     {
 		 
@@ -88,14 +88,14 @@ public class YearGallery : MonoBehaviour
 	{
 		suiji.instance.isOpen = false;
 		// Wraps at 4, so only UIs[0] to UIs[3] are ever shown. The first call shows UIs[1].
-		i++;
-		if (i >=4)
+		pageIndex++;
+		if (pageIndex >=4)
 		{
-			i = 0;
+			pageIndex = 0;
 		}
 		for (int j = 0; j < UIs.Length; j++)
 		{
-			if (j == i)
+			if (j == pageIndex)
 			{
 				UIs[j].SetActive(true);
 			}
@@ -106,7 +106,7 @@ public class YearGallery : MonoBehaviour
 		}
 		// Checked after the page switch. Once quitting, no new cycle starts, which ends the loop.
 		if (isOff) return;
-		StartCoroutine(PlayTween(UIs[i]));
+		StartCoroutine(PlayTween(UIs[pageIndex]));
 	}
 	public IEnumerator PlayTween(GameObject go)
 	{
@@ -130,18 +130,18 @@ public class YearGallery : MonoBehaviour
 			currectGo.transform.GetChild(i).GetChild(0).GetComponent<Image>().DOFade(0, 1f);
 		}
 
-		// The 1 s slide lines up with the 1 s wait in ooo. The menu comes back only after the
-		// slide completes.
+		// The 1 s slide lines up with the 1 s wait in PlayNextPage. The menu comes back only after
+		// the slide completes.
 		currectGo.transform.DOMoveX(2.5f, 1f).OnComplete(() => {
 			if (isOff)
 			{
 				StartCoroutine(QuiteEnd());
 			}
 		});
-		StartCoroutine(ooo());
+		StartCoroutine(PlayNextPage());
 		
 	}
-	public IEnumerator ooo()
+	public IEnumerator PlayNextPage()
 	{
 		yield return new WaitForSeconds(1f);
 		
@@ -159,28 +159,28 @@ public class YearGallery : MonoBehaviour
 			{
 				// An empty list stops filling the rest of this page.
 				if (temList.Count == 0) return;
-				currectGo.transform.GetChild(i).GetChild(0).GetComponent<Image>().sprite = temList[k];
-				Debug.Log(temList[k].name);
+				currectGo.transform.GetChild(i).GetChild(0).GetComponent<Image>().sprite = temList[hIndex];
+				Debug.Log(temList[hIndex].name);
 				currectGo.transform.GetChild(i).GetChild(0).GetComponent<Image>().DOFade(1, 1f);
 			}
 			else if (currectGo.transform.GetChild(i).GetChild(0).name == "s")
 			{
 				if (temList2.Count == 0) return;
-				currectGo.transform.GetChild(i).GetChild(0).GetComponent<Image>().sprite = temList2[j];
+				currectGo.transform.GetChild(i).GetChild(0).GetComponent<Image>().sprite = temList2[sIndex];
 				currectGo.transform.GetChild(i).GetChild(0).GetComponent<Image>().DOFade(1, 1f);
 				
 			}
 			// Both indices advance on every slot, whatever its kind, and wrap to 0 so short lists
 			// repeat.
-			k++;
-			j++;
-			if (j >= temList2.Count)
+			hIndex++;
+			sIndex++;
+			if (sIndex >= temList2.Count)
 			{
-				j = 0;
+				sIndex = 0;
 			}
-			if (k >= temList.Count)
+			if (hIndex >= temList.Count)
 			{
-				k = 0;
+				hIndex = 0;
 			}
 		}
 	}
@@ -193,13 +193,13 @@ public class YearGallery : MonoBehaviour
 		for (int i = 0; i < currectGo.transform.GetChildCount(); i++)
 		{
 			
-			currectGo.transform.GetChild(i).GetChild(0).GetComponent<Image>().sprite = temList[l];
+			currectGo.transform.GetChild(i).GetChild(0).GetComponent<Image>().sprite = temList[allIndex];
 			currectGo.transform.GetChild(i).GetChild(0).GetComponent<Image>().DOFade(1, 1f);
 		
-			l++;
-			if (l >= temList.Count)
+			allIndex++;
+			if (allIndex >= temList.Count)
 			{
-				l = 0;
+				allIndex = 0;
 			}
 		}
 	}
@@ -214,8 +214,8 @@ public class YearGallery : MonoBehaviour
 		Gallery1.SetActive(false);
 		quitBtn.SetActive(true);
 		btnList.SetActive(false);
-		k = 0;
-		j = 0;
+		hIndex = 0;
+		sIndex = 0;
 		isAll = false;
 		temList = list2015h;
 		temList2 = list2015s;
@@ -231,8 +231,8 @@ public class YearGallery : MonoBehaviour
 		Gallery1.SetActive(false);
 		quitBtn.SetActive(true);
 		btnList.SetActive(false);
-		k = 0;
-		j = 0;
+		hIndex = 0;
+		sIndex = 0;
 		isAll = false;
 		temList = list2016h;
 		temList2 = list2016s;
@@ -244,8 +244,8 @@ public class YearGallery : MonoBehaviour
 		Gallery1.SetActive(false);
 		quitBtn.SetActive(true);
 		btnList.SetActive(false);
-		k = 0;
-		j = 0;
+		hIndex = 0;
+		sIndex = 0;
 		isAll = false;
 		temList = list2017h;
 		temList2 = list2017s;
@@ -257,11 +257,11 @@ public class YearGallery : MonoBehaviour
 		Gallery1.SetActive(false);
 		quitBtn.SetActive(true);
 		btnList.SetActive(false);
-		k = 0;
-		j = 0;
-		l = 0;
+		hIndex = 0;
+		sIndex = 0;
+		allIndex = 0;
 		isAll = true;
-		// Uses every loaded sprite in load order, ignoring year and shape. l restarts at the first
+		// Uses every loaded sprite in load order, ignoring year and shape. allIndex restarts at the first
 		// one.
 		temList = Test.instance.tupian2;
 		PlayTween();
