@@ -180,7 +180,7 @@ public class Test : MonoBehaviour
 			System.GC.Collect();
 		
 			yield return new WaitForSeconds(0.05f);
-			Sprite sprite = Sprite.Create(PictureAtlas[i], new Rect(512* PlayerPrefs.GetFloat(i + "X"), 512 * PlayerPrefs.GetFloat(i + "Y"), 512 * PlayerPrefs.GetFloat(i + "W"), 512 * PlayerPrefs.GetFloat(i + "H")), new Vector2(0.5f, 0.5f));
+			Sprite sprite = Sprite.Create(PictureAtlas[i], new Rect(width* PlayerPrefs.GetFloat(i + "X"), width * PlayerPrefs.GetFloat(i + "Y"), width * PlayerPrefs.GetFloat(i + "W"), width * PlayerPrefs.GetFloat(i + "H")), new Vector2(0.5f, 0.5f));
 			sprite.name = strPath;
 			tupian2.Add(sprite);
 			
