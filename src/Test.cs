@@ -45,9 +45,9 @@ public class Test : MonoBehaviour
 		// Both lists by name, so the cache's files come in the photos' order that the PlayerPrefs
 		// keys follow.
 		System.Array.Sort(Shahe, System.StringComparer.Ordinal);
-		DirectoryInfo direction = Directory.GetParent(Application.persistentDataPath);
+		DirectoryInfo directory = Directory.GetParent(Application.persistentDataPath);
 		// Goes four folders above persistentDataPath to find DCIM/Camera.
-		PicturesPath = direction.Parent.Parent.Parent.FullName + "/DCIM/Camera";
+		PicturesPath = directory.Parent.Parent.Parent.FullName + "/DCIM/Camera";
 		dirs = Directory.GetFiles(PicturesPath, "*.jpg");
 		System.Array.Sort(dirs, System.StringComparer.Ordinal);
 		// Reuses the cache when it holds as many .png files as there are photos, or more than 200,
