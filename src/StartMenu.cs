@@ -134,7 +134,7 @@ public class StartMenu : MonoBehaviour
         {
             UI2.transform.FindChild("Plan/Image").GetComponent<Image>().fillAmount = LoadCollection() / 44f;
         }
-        UI2.transform.FindChild("Plan/Text").GetComponent<Text>().text = ((int)(2.2727273f * LoadCollection()))+"%";
+        UI2.transform.FindChild("Plan/Text").GetComponent<Text>().text = ((int)(100f / 44 * LoadCollection()))+"%";
     }
 
     /// <summary>
