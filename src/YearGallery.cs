@@ -261,8 +261,8 @@ public class YearGallery : MonoBehaviour
 		sIndex = 0;
 		allIndex = 0;
 		isAll = true;
-		// Uses every loaded sprite in load order, ignoring year and shape. allIndex restarts at the first
-		// one.
+		// Uses every loaded sprite in load order, ignoring year and shape. allIndex restarts at
+		// the first one.
 		temList = Test.instance.tupian2;
 		PlayTween();
 	}
